@@ -1,0 +1,21 @@
+using System;
+using System.Net;
+
+namespace BelviRo
+{
+    public static class Credentials
+    {
+        /// <summary>
+        /// renvoi login &amp; password du proxy
+        /// </summary>
+        /// <returns>object NetworkCredential</returns>
+        public static NetworkCredential GetCredential()
+        {
+            Uri _uri = new Uri("http://dalbelor.example/");
+            ICredentials _credentials = CredentialCache.DefaultCredentials;
+            NetworkCredential _networkCredential = _credentials.GetCredential(_uri, "Basic");
+
+            return _networkCredential;
+        }
+    }
+}
