@@ -20,7 +20,7 @@ namespace BelviRo.Stubs
         /// <summary>
         /// Démarre le proxy sur le port, servant les fichiers du dossier
         /// </summary>
-        public static HttpListener Demarrer(int _port, string _dossier)
+        public static void Demarrer(int _port, string _dossier)
         {
             HttpListener _listener = new HttpListener();
             _listener.Prefixes.Add(string.Format("http://*:{0}/", _port));
@@ -41,7 +41,6 @@ namespace BelviRo.Stubs
                     }
                 }
             });
-            return _listener;
         }
     }
 }
