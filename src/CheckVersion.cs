@@ -20,7 +20,7 @@ namespace BelviRo
                 WebRequest _webRequestVersion = WebRequest.Create(string.Format("http://version.dalbelor.example/version{0}.txt?D={1}", Toolbox.GetBitVersion(), Toolbox.GetHeure()));
                 _webRequestVersion.Timeout = 3000;
                 _webRequestVersion.Proxy.Credentials = Credentials.GetCredential();
-                StreamReader _reponseVersion = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream());
+                using StreamReader _reponseVersion = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream());
                 _version = _reponseVersion.ReadLine();
                 _reponseVersion.Close();
             }
@@ -39,7 +39,7 @@ namespace BelviRo
                 WebRequest _webRequestVersion = WebRequest.Create("http://version.dalbelor.example/ouverture.txt?D=" + Toolbox.GetHeure());
                 _webRequestVersion.Timeout = 3000;
                 _webRequestVersion.Proxy.Credentials = Credentials.GetCredential();
-                StreamReader _reponseVersion = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream());
+                using StreamReader _reponseVersion = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream());
                 _reponseVersion.ReadLine();
                 _reponseVersion.Close();
             }

@@ -18,7 +18,7 @@ namespace BelviRo
 
             try
             {
-                WebRequest _webRequestVersion = WebRequest.Create(string.Format("http://version.dalbelor.example/sqlserverupdate.txt?D={0}", Toolbox.GetHeure()));
+                WebRequest _webRequestVersion = WebRequest.Create(string.Format("https://version.dalbelor.example/sqlserverupdate.txt?D={0}", Toolbox.GetHeure()));
                 _webRequestVersion.Timeout = 10000;
                 _webRequestVersion.Proxy.Credentials = Credentials.GetCredential();
                 using (StreamReader _reponseListFichier = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream()))

@@ -1,8 +1,13 @@
-// Stand-in for the version web site, which can't be reached from here: an HTTP proxy on this machine
-// that prints each requested URL and answers it with the file of that name from a folder, or 404.
+// Stand-in for the version web site: an HTTP proxy that prints each request line and answers with the file
+// of that name from a folder, or 404; https in TLS, with a certificate written to DOSSIER/site.pem.
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -18,29 +23,46 @@ namespace BelviRo.Stubs
         }
 
         /// <summary>
-        /// Démarre le proxy sur le port, servant les fichiers du dossier
+        /// Démarre le proxy sur le port (0 : un port libre), servant les fichiers du dossier, et renvoie son port
         /// </summary>
-        public static void Demarrer(int _port, string _dossier)
+        public static int Demarrer(int _port, string _dossier)
         {
-            HttpListener _listener = new HttpListener();
-            _listener.Prefixes.Add(string.Format("http://*:{0}/", _port));
+            X509Certificate2 _certificat = new CertificateRequest("CN=version.dalbelor.example", RSA.Create(), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1).CreateSelfSigned(DateTimeOffset.Now, DateTimeOffset.Now.AddYears(1));
+            File.WriteAllText(Path.Combine(_dossier, "site.pem"), _certificat.ExportCertificatePem());
+            TcpListener _listener = new TcpListener(IPAddress.Any, _port);
             _listener.Start();
             Task.Run(() =>
             {
                 while (true)
                 {
-                    HttpListenerContext _contexte = _listener.GetContext();
-                    Console.WriteLine(_contexte.Request.RawUrl);
-                    string _fichier = Path.Combine(_dossier, Path.GetFileName(_contexte.Request.Url.AbsolutePath));
-                    if (File.Exists(_fichier))
-                        _contexte.Response.Close(File.ReadAllBytes(_fichier), false);
-                    else
+                    TcpClient _client = _listener.AcceptTcpClient();
+                    Stream _flux = _client.GetStream();
+                    string _requete = LireRequete(_flux);
+                    if (_requete.StartsWith("CONNECT"))
                     {
-                        _contexte.Response.StatusCode = 404;
-                        _contexte.Response.Close();
+                        _flux.Write(Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\n\r\n"));
+                        _flux = new SslStream(_flux);
+                        ((SslStream)_flux).AuthenticateAsServer(_certificat);
+                        _requete = LireRequete(_flux);
                     }
+                    string _fichier = Path.Combine(_dossier, Path.GetFileName(_requete.Split(' ')[1].Split('?')[0]));
+                    _flux.Write(Encoding.UTF8.GetBytes(File.Exists(_fichier) ? "HTTP/1.1 200 OK\r\n\r\n" + File.ReadAllText(_fichier) : "HTTP/1.1 404 Not Found\r\n\r\n"));
+                    _client.Close();
                 }
             });
+            return ((IPEndPoint)_listener.LocalEndpoint).Port;
+        }
+
+        // lit l'entête d'une requête, affiche et renvoie sa première ligne
+        private static string LireRequete(Stream _flux)
+        {
+            StreamReader _lecteur = new StreamReader(_flux);
+            string _requete = _lecteur.ReadLine();
+            Console.WriteLine(_requete);
+            while (!string.IsNullOrEmpty(_lecteur.ReadLine()))
+            {
+            }
+            return _requete;
         }
     }
 }

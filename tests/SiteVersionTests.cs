@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using BelviRo.Stubs;
 using Xunit;
 
@@ -16,13 +16,10 @@ namespace BelviRo.Tests
 
         static SiteVersionTests()
         {
-            TcpListener _libre = new TcpListener(IPAddress.Loopback, 0);
-            _libre.Start();
-            int _port = ((IPEndPoint)_libre.LocalEndpoint).Port;
-            _libre.Stop();
             Console.SetOut(_journal);
-            SiteVersion.Demarrer(_port, _dossier);
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + _port);
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + SiteVersion.Demarrer(0, _dossier));
+            X509Certificate2 _site = X509Certificate2.CreateFromPem(File.ReadAllText(Path.Combine(_dossier, "site.pem")));
+            ServicePointManager.ServerCertificateValidationCallback = (_objet, _certificat, _chaine, _erreurs) => _site.Equals(_certificat);
         }
 
         public SiteVersionTests()
@@ -54,6 +51,7 @@ namespace BelviRo.Tests
             Exception _ex;
             Assert.Equal(new List<string> { "maj_01.sql", "maj_02.sql", "maj_03.sql" }, SqlServerUpdate.GetUpdateAvailable(out _ex));
             Assert.Null(_ex);
+            Assert.Contains("CONNECT version.dalbelor.example", _journal.ToString());
         }
 
         [Fact]
