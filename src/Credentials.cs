@@ -12,10 +12,7 @@ namespace BelviRo
         public static NetworkCredential GetCredential()
         {
             Uri _uri = new Uri("http://dalbelor.example/");
-            ICredentials _credentials = CredentialCache.DefaultCredentials;
-            NetworkCredential _networkCredential = _credentials.GetCredential(_uri, "Basic");
-
-            return _networkCredential;
+            return CredentialCache.DefaultCredentials.GetCredential(_uri, "Basic");
         }
     }
 }
