@@ -30,9 +30,9 @@ namespace BelviRo
                     _reponseListFichier.Close();
                 }
             }
-            catch (Exception _exx)
+            catch (Exception _exception)
             {
-                _ex = _exx;
+                _ex = _exception;
             }
 
             return _lstNomFichier;
