@@ -18,10 +18,10 @@ namespace BelviRo
 
             try
             {
-                WebRequest _webRequestVersion = WebRequest.Create(string.Format("https://version.dalbelor.example/sqlserverupdate.txt?D={0}", Toolbox.GetHeure()));
-                _webRequestVersion.Timeout = 10000;
-                _webRequestVersion.Proxy.Credentials = Credentials.GetCredential();
-                using (StreamReader _reponseListFichier = new StreamReader(_webRequestVersion.GetResponse().GetResponseStream()))
+                WebRequest _webRequestListFichier = WebRequest.Create(string.Format("https://version.dalbelor.example/sqlserverupdate.txt?D={0}", Toolbox.GetHeure()));
+                _webRequestListFichier.Timeout = 10000;
+                _webRequestListFichier.Proxy.Credentials = Credentials.GetCredential();
+                using (StreamReader _reponseListFichier = new StreamReader(_webRequestListFichier.GetResponse().GetResponseStream()))
                 {
                     string nomFichier;
                     while ((nomFichier = _reponseListFichier.ReadLine()) != null)
